@@ -161,6 +161,18 @@ public class AbilitiesShop : ShopPanel {
 	}
 
 	/// <summary>
+	/// Buys an unbought ability: the price is paid, the shop's block is lifted and the purchase saved.
+	/// </summary>
+	public void BuyAbility (BuyableAbility buyable) {
+		if (!buyable.bought && GameManager.Instance.Buy (buyable.price)) {
+			buyable.bought = true;
+			buyable.ability.RemoveDeactivator (this);
+			SavePlayerPrefs ();
+		}
+		UpdateScreen ();
+	}
+
+	/// <summary>
 	/// The screen is redrawn every frame so the shown state follows level changes from anywhere.
 	/// </summary>
 	private void Update () {

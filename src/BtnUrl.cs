@@ -236,7 +236,7 @@ public class BtnUrl : MonoBehaviour
                     url = "https://play.google.com/store/apps/dev?id=1000000000000000030";
                     break;
             }
-            Application.OpenURL(url);
         }
+        Application.OpenURL(url);
     }
 }

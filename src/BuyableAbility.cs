@@ -31,4 +31,11 @@ public class BuyableAbility : MonoBehaviour {
 			}
 		}
 	}
+
+	/// <summary>
+	/// The buy button's action: the shop this entry sits under buys the ability.
+	/// </summary>
+	public void Buy () {
+		GetComponentInParent<AbilitiesShop> ().BuyAbility (this);
+	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using LANRIDOR;
 
 public class GetAllysAbility : ActiveAbility {
 	public PlayerTriggerCollider triggerCollider;

@@ -110,6 +110,7 @@ public class Mission : MonoBehaviour
             {
                 PlayerPrefs.SetInt("Mission_" + gameObject.name + "_progress", 0);
                 MissionManager.Instance.NextMission();
+                return;
             }
             else Generate();
         }

@@ -105,6 +105,13 @@ public class StatAbility : PassiveAbility {
         Value = maxValue;
     }
 
+    ///Each refresh of the passive loop changes Value by regeneration per second (a drain where negative)
+    public override void Act()
+    {
+        base.Act();
+        Value += regeneration * refreshTime;
+    }
+
 	public override void ApplyCloudData (Animal.CloudAbilitiesData data)
 	{
 		baseStats = data.baseLevel;

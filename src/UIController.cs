@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using LANRIDOR;
 
 /// <summary>
 /// Owns money counters, timed progress bars keyed by icon sprite, the screen fade and the run

@@ -30,10 +30,9 @@ namespace LANRIDOR
 
         void Update()
         {
-            // Both branches read gm, so this counter needs a GameManager even outside a game.
             if (counterType == CounterType.Scores)
             {
-                text.text = !isGame ? gm.scores.ToString() : gm.scores.ToString();
+                text.text = !isGame ? mm.scores.ToString() : gm.scores.ToString();
             }
 
             else if (counterType == CounterType.Crystals)

@@ -1,0 +1,6 @@
+/// <summary>
+/// The animal's water; drinking fills it.
+/// </summary>
+public class WaterStat : StatAbility
+{
+}

@@ -1,0 +1,8 @@
+// Stand-in for Unity: UnityEngine.MeshRenderer, as plain data.
+
+namespace UnityEngine
+{
+	public class MeshRenderer : Renderer
+	{
+	}
+}

@@ -1,0 +1,11 @@
+// Stand-in for Unity: UnityEngine.UI.RawImage, as plain data.
+
+namespace UnityEngine.UI
+{
+	public class RawImage : Graphic
+	{
+		[SerializeField] private Texture m_Texture;
+
+		public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
+	}
+}
