@@ -150,7 +150,9 @@ namespace Example
 			Make.Box(go, Vector3.one);
 			go.AddComponent<Rigidbody>();
 			go.AddComponent<AudioSource>();
-			Make.Object("Model", go.transform).AddComponent<Animator>();
+			GameObject model = Make.Object("Model", go.transform);
+			model.AddComponent<Animator>();
+			model.AddComponent<MeshRenderer>().sharedMaterial = new Material();
 			GameObject reach = Make.Object("Reach", go.transform);
 			reach.AddComponent<SphereCollider>().radius = 1.5f;
 			reach.GetComponent<SphereCollider>().isTrigger = true;
@@ -239,7 +241,7 @@ namespace Example
 		T Stat<T>(GameObject go, string name, float regeneration) where T : StatAbility
 		{
 			T stat = Make.Ability<T>(go);
-			stat.regeneration = regeneration;
+			stat.regeneration = stat.baseRegeneration = regeneration;
 			stat.statBar = bars[name] = Make.Bar(name, canvas);
 			return stat;
 		}
@@ -262,6 +264,8 @@ namespace Example
 			Button("Attack", attack);
 			SuperAttackAbility super = Make.Ability<SuperAttackAbility>(go);
 			super.triggerCollider = reach;
+			// It switches itself on in its own Update, so its object stays on.
+			super.disableAbilityItself = false;
 			Button("SuperAttack", super, 1);
 			EatAbility eat = Make.Ability<EatAbility>(go);
 			eat.trigger = reach;
@@ -271,7 +275,10 @@ namespace Example
 			drink.trigger = reach;
 			Button("Drink", drink);
 			Button("Jump", Make.Ability<JumpAbility>(go));
-			Button("Howl", Make.Ability<HowlAbility>(go), 60);
+			// Nothing switches the howl on: its button stays on screen and usable, between cooldowns.
+			HowlAbility howl = Make.Ability<HowlAbility>(go);
+			howl.changeInteractableValue = howl.disableButtonOnDeactivate = false;
+			Button("Howl", howl, 60);
 			GrabAbility grab = Make.Ability<GrabAbility>(go);
 			grab.triggerCollider = reach;
 			grab.mouth = Make.Object("Mouth", go.transform, position + Vector3.forward).transform;
@@ -309,6 +316,7 @@ namespace Example
 			skins.useCloudData = true;
 			skins.customizeName = typeof(CustomizeMaterialAbility).FullName;
 			skins.templateSkin = SkinItem(Make.Object("List", skins.transform).transform, stage);
+			skins.templateSkin.shop = skins;
 			skins.skins = new[] { Skin("Grey", 0), Skin("Black", 100), Skin("White", 250) };
 
 			AbilitiesShop abilities = Make.Object("Upgrades", window.transform).AddComponent<AbilitiesShop>();

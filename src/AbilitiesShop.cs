@@ -124,6 +124,8 @@ public class AbilitiesShop : ShopPanel {
 			// Unbought abilities are blocked by this shop as deactivator until bought.
 			if (!buyback.bought)
 				buyback.ability.AddDeactivator (this);
+			else
+				buyback.ability.RemoveDeactivator (this);
 		}
 	}
 

@@ -44,7 +44,7 @@ public class CarAbility : PassiveAbility
                 health.ApplyDamage(50, false, true);
             }
             // The wreck stays in the scene for 120 seconds.
-            Destroy(gameObject, 120);
+            Destroy(animal.gameObject, 120);
             Health healthCar = animal.GetAbility<Health>();
             if (healthCar != null)
             {

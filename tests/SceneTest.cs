@@ -1,3 +1,4 @@
+using Example;
 using LANRIDOR;
 using UnityEngine;
 using Xunit;
@@ -16,5 +17,15 @@ public abstract class SceneTest
 		PlayerPrefs.DeleteAll();
 		GameManager.balanceSheetId = null;
 		Random.InitState(1);
+	}
+
+	/// The whole scene, its first tutorial already seen, after its first frame.
+	protected static GameScene Play(bool angryAnimals = false)
+	{
+		PlayerPrefs.SetInt("tutorialShown", 1);
+		GameScene scene = GameScene.Build();
+		scene.gameManager.IsAngryAnimal = angryAnimals;
+		Host.Step();
+		return scene;
 	}
 }

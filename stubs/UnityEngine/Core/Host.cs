@@ -44,7 +44,7 @@ namespace UnityEngine {
 		static double fixedTime;
 
 		/// Drops every scene object and prefab asset (no messages; they compare equal to null),
-		/// and puts time, input, exceptions and the settings back. PlayerPrefs stay.
+		/// and puts time, input, exceptions, the drawn gizmos and the settings back. PlayerPrefs stay.
 		public static void Reset() {
 			foreach (GameObject go in gameObjects.ToArray())
 				go.Drop();
@@ -65,6 +65,10 @@ namespace UnityEngine {
 			exceptions.Clear();
 			lastOpenedUrl = null;
 			sceneBuildIndex = 1;
+			companyName = bundleIdentifier = "";
+			screenWidth = 1920;
+			screenHeight = 1080;
+			Gizmos.cubes.Clear();
 			Physics.ResetState();
 		}
 
