@@ -28,14 +28,6 @@ namespace UnityEngine {
 			return m_GameObject.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type) {
-			return m_GameObject.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>() {
-			return m_GameObject.GetComponents<T>();
-		}
-
 		public T GetComponentInChildren<T>(bool includeInactive = false) {
 			return m_GameObject.GetComponentInChildren<T>(includeInactive);
 		}

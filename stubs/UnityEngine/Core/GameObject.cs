@@ -19,12 +19,6 @@ namespace UnityEngine {
 		public GameObject(string name) : this(name, false, true) {
 		}
 
-		/// A new object with these components added in order.
-		public GameObject(string name, params Type[] components) : this(name, false, true) {
-			foreach (Type type in components)
-				AddComponent(type);
-		}
-
 		internal GameObject(string name, bool rectTransform, bool active) {
 			this.name = name;
 			selfActive = active;
@@ -109,8 +103,6 @@ namespace UnityEngine {
 			foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true)) {
 				if (require.m_Type0 != null && GetComponent(require.m_Type0) == null)
 					AddComponent(require.m_Type0);
-				if (require.m_Type1 != null && GetComponent(require.m_Type1) == null)
-					AddComponent(require.m_Type1);
 			}
 			if (componentType == typeof(RectTransform))
 				return ReplaceTransform();
@@ -155,15 +147,6 @@ namespace UnityEngine {
 					return c;
 			}
 			return null;
-		}
-
-		public T[] GetComponents<T>() {
-			List<T> found = new List<T>();
-			foreach (Component c in components) {
-				if (c is T)
-					found.Add((T)(object)c);
-			}
-			return found.ToArray();
 		}
 
 		/// The first match on this object or its children, depth first; only active objects unless includeInactive.

@@ -18,8 +18,8 @@ namespace UnityEngine {
 		/// The last address Application.OpenURL was given.
 		public static string lastOpenedUrl;
 
-		/// Screen.width and Screen.height.
-		public static int screenWidth = 1920, screenHeight = 1080;
+		/// Screen.height.
+		public static int screenHeight = 1080;
 
 		/// Every exception a message or coroutine threw (each also went to Debug.LogException).
 		public static List<Exception> exceptions = new List<Exception>();
@@ -66,7 +66,6 @@ namespace UnityEngine {
 			lastOpenedUrl = null;
 			sceneBuildIndex = 1;
 			companyName = bundleIdentifier = "";
-			screenWidth = 1920;
 			screenHeight = 1080;
 			Gizmos.cubes.Clear();
 			Physics.ResetState();

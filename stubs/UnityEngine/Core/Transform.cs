@@ -1,11 +1,9 @@
 // Stand-in for Unity: UnityEngine.Transform, position, rotation, scale and the hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
 	/// Where an object is: a local position, rotation and scale relative to the parent.
-	/// Enumerating it gives the direct children.
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		[SerializeField] private Vector3 m_LocalPosition = Vector3.zero;
 		[SerializeField] private Quaternion m_LocalRotation = Quaternion.identity;
 		[SerializeField] private Vector3 m_LocalScale = Vector3.one;
@@ -37,12 +35,6 @@ namespace UnityEngine {
 		public Vector3 eulerAngles {
 			get { return rotation.eulerAngles; }
 			set { rotation = Quaternion.Euler(value); }
-		}
-
-		/// Degrees, each 0 to 360.
-		public Vector3 localEulerAngles {
-			get { return m_LocalRotation.eulerAngles; }
-			set { m_LocalRotation = Quaternion.Euler(value); }
 		}
 
 		/// The world scale, as Unity approximates it: the local scales multiplied up the hierarchy.
@@ -100,12 +92,6 @@ namespace UnityEngine {
 			return children[index];
 		}
 
-		/// The direct children, read by index as Unity does.
-		public IEnumerator GetEnumerator() {
-			for (int i = 0; i < children.Count; i++)
-				yield return children[i];
-		}
-
 		/// A direction from local to world space (rotation only).
 		public Vector3 TransformDirection(Vector3 direction) {
 			return rotation * direction;
@@ -127,10 +113,6 @@ namespace UnityEngine {
 			Vector3 inParent = m_Parent == null ? point : m_Parent.InverseTransformPoint(point);
 			Vector3 local = Quaternion.Inverse(m_LocalRotation) * (inParent - m_LocalPosition);
 			return new Vector3(local.x / m_LocalScale.x, local.y / m_LocalScale.y, local.z / m_LocalScale.z);
-		}
-
-		public void LookAt(Transform target) {
-			LookAt(target.position, Vector3.up);
 		}
 
 		public void LookAt(Vector3 worldPosition) {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Keeps the parameters the game sets; a trigger reads true until ResetTrigger.
+	/// Keeps the parameters the game sets; a trigger reads true once set.
 	/// </summary>
 	public class Animator : Behaviour
 	{
@@ -21,7 +21,6 @@ namespace UnityEngine
 		}
 
 		public void SetTrigger (string name) { parameters [name] = true; }
-		public void ResetTrigger (string name) { parameters [name] = false; }
 		public void SetBool (string name, bool value) { parameters [name] = value; }
 		public void SetFloat (string name, float value) { parameters [name] = value; }
 		public void SetInteger (string name, int value) { parameters [name] = value; }

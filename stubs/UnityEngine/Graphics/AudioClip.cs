@@ -4,9 +4,5 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		/// <summary>Not in Unity (which has AudioClip.Create): lets a host make a clip.</summary>
-		public AudioClip ()
-		{
-		}
 	}
 }

@@ -9,9 +9,6 @@ namespace UnityEngine
 
 		private bool m_Playing;
 
-		/// <summary>Not in Unity: the clip of the last PlayOneShot call.</summary>
-		public AudioClip lastOneShot;
-
 		public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
 
 		/// <summary>Clamped to 0..1, as Unity does.</summary>
@@ -19,12 +16,10 @@ namespace UnityEngine
 
 		public bool isPlaying { get { return m_Playing; } }
 
-		public void Play () { m_Playing = true; }
 		public void Pause () { m_Playing = false; }
 		public void UnPause () { m_Playing = true; }
-		public void Stop () { m_Playing = false; }
 
 		/// <summary>Leaves isPlaying as it is.</summary>
-		public void PlayOneShot (AudioClip clip) { lastOneShot = clip; }
+		public void PlayOneShot (AudioClip clip) { }
 	}
 }

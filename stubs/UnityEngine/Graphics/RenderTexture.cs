@@ -4,14 +4,9 @@ namespace UnityEngine
 {
 	public class RenderTexture : Texture
 	{
-		public int width { get; set; }
-		public int height { get; set; }
-
-		/// <summary>The depth buffer's bits are not kept.</summary>
+		/// <summary>Neither the size nor the depth buffer's bits are kept.</summary>
 		public RenderTexture (int width, int height, int depth)
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 }

@@ -7,13 +7,10 @@ namespace UnityEngine
 	/// </summary>
 	public class Renderer : Component
 	{
-		[SerializeField] private bool m_Enabled = true;
 		[SerializeField] private Material m_SharedMaterial;
 
 		/// <summary>The copy this renderer made for itself on the first read of material.</summary>
 		private Material m_Instance;
-
-		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
 		public Material sharedMaterial { get { return m_SharedMaterial; } set { m_SharedMaterial = value; } }
 

@@ -1,6 +1,4 @@
 // Stand-in for Unity: UnityEngine.Color, RGBA floats in 0..1.
-using System.Globalization;
-
 namespace UnityEngine {
 	/// A colour with red, green, blue and alpha in 0..1.
 	public struct Color {
@@ -16,31 +14,17 @@ namespace UnityEngine {
 			this.a = a;
 		}
 
-		/// Alpha is 1.
-		public Color(float r, float g, float b) {
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			a = 1f;
-		}
-
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
 		/// Unity's yellow is not pure: (1, 0.92, 0.016).
 		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
 		/// Linear interpolation of every channel, t clamped to 0..1.
 		public static Color Lerp(Color a, Color b, float t) {
 			t = Mathf.Clamp01(t);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
-
-		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 		}
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for Unity: UnityEngine.Quaternion, with Unity's maths (Euler angles in degrees, applied Z, then X, then Y).
-using System.Globalization;
-
 namespace UnityEngine {
 	/// A rotation.
 	public struct Quaternion {
@@ -99,10 +97,6 @@ namespace UnityEngine {
 			return FromBasis(xAxis, yAxis, zAxis);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) {
-			return LookRotation(forward, Vector3.up);
-		}
-
 		/// The shortest rotation from one unit direction to another.
 		static Quaternion FromTo(Vector3 from, Vector3 to) {
 			float d = Vector3.Dot(from, to);
@@ -177,19 +171,6 @@ namespace UnityEngine {
 				(1f - (yy + zz)) * point.x + (xy - wz) * point.y + (xz + wy) * point.z,
 				(xy + wz) * point.x + (1f - (xx + zz)) * point.y + (yz - wx) * point.z,
 				(xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
-		}
-
-		/// Approximate, as in Unity: true when the two are (almost) the same rotation with the same sign.
-		public static bool operator ==(Quaternion lhs, Quaternion rhs) {
-			return lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z + lhs.w * rhs.w > 0.999999f;
-		}
-
-		public static bool operator !=(Quaternion lhs, Quaternion rhs) {
-			return !(lhs == rhs);
-		}
-
-		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
 	}
 }

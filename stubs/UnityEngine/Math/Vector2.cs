@@ -1,6 +1,4 @@
 // Stand-in for Unity: UnityEngine.Vector2, with Unity's maths.
-using System.Globalization;
-
 namespace UnityEngine {
 	/// A point or direction in 2D (screen and UI positions, sizes).
 	public struct Vector2 {
@@ -13,10 +11,8 @@ namespace UnityEngine {
 		}
 
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 
 		public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y); } }
-		public float sqrMagnitude { get { return x * x + y * y; } }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) {
 			return new Vector2(a.x + b.x, a.y + b.y);
@@ -24,10 +20,6 @@ namespace UnityEngine {
 
 		public static Vector2 operator -(Vector2 a, Vector2 b) {
 			return new Vector2(a.x - b.x, a.y - b.y);
-		}
-
-		public static Vector2 operator -(Vector2 a) {
-			return new Vector2(-a.x, -a.y);
 		}
 
 		public static Vector2 operator *(Vector2 a, float d) {
@@ -42,27 +34,9 @@ namespace UnityEngine {
 			return new Vector2(a.x / d, a.y / d);
 		}
 
-		/// Approximate, as in Unity: true when the difference is shorter than about 1e-5.
-		public static bool operator ==(Vector2 lhs, Vector2 rhs) {
-			return (lhs - rhs).sqrMagnitude < 9.99999944E-11f;
-		}
-
-		public static bool operator !=(Vector2 lhs, Vector2 rhs) {
-			return !(lhs == rhs);
-		}
-
-		/// Drops z.
-		public static implicit operator Vector2(Vector3 v) {
-			return new Vector2(v.x, v.y);
-		}
-
 		/// z becomes 0.
 		public static implicit operator Vector3(Vector2 v) {
 			return new Vector3(v.x, v.y, 0f);
-		}
-
-		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
 		}
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for Unity: UnityEngine.Vector3, with Unity's maths (left-handed: right +x, up +y, forward +z).
-using System.Globalization;
-
 namespace UnityEngine {
 	/// A point or direction in 3D space.
 	public struct Vector3 {
@@ -25,10 +23,8 @@ namespace UnityEngine {
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 		public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
 		public static Vector3 down { get { return new Vector3(0f, -1f, 0f); } }
-		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
 		public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
@@ -110,10 +106,6 @@ namespace UnityEngine {
 
 		public static bool operator !=(Vector3 lhs, Vector3 rhs) {
 			return !(lhs == rhs);
-		}
-
-		public override string ToString() {
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 		}
 	}
 }

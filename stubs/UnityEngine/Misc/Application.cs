@@ -9,8 +9,6 @@ namespace UnityEngine {
 
 		public static string bundleIdentifier { get { return Host.bundleIdentifier; } }
 
-		public static bool isPlaying { get { return true; } }
-
 		/// Prints the address and keeps it in Host.lastOpenedUrl; nothing is opened.
 		public static void OpenURL(string url) {
 			System.Console.Out.WriteLine("OpenURL: " + url);

@@ -18,46 +18,28 @@ namespace UnityEngine {
 	/// A heading above a field in the inspector.
 	[System.AttributeUsage(System.AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
 	public class HeaderAttribute : PropertyAttribute {
-		public readonly string header;
-
 		public HeaderAttribute(string header) {
-			this.header = header;
 		}
 	}
 
 	/// A hint shown over a field in the inspector.
 	[System.AttributeUsage(System.AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
 	public class TooltipAttribute : PropertyAttribute {
-		public readonly string tooltip;
-
 		public TooltipAttribute(string tooltip) {
-			this.tooltip = tooltip;
 		}
 	}
 
 	/// Limits a number field to min..max in the inspector.
 	[System.AttributeUsage(System.AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
 	public sealed class RangeAttribute : PropertyAttribute {
-		public readonly float min;
-		public readonly float max;
-
 		public RangeAttribute(float min, float max) {
-			this.min = min;
-			this.max = max;
 		}
 	}
 
 	/// Empty space above a field in the inspector.
 	[System.AttributeUsage(System.AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
 	public class SpaceAttribute : PropertyAttribute {
-		public readonly float height;
-
-		public SpaceAttribute() {
-			height = 8f;
-		}
-
 		public SpaceAttribute(float height) {
-			this.height = height;
 		}
 	}
 
@@ -65,15 +47,9 @@ namespace UnityEngine {
 	[System.AttributeUsage(System.AttributeTargets.Class, Inherited = true, AllowMultiple = true)]
 	public sealed class RequireComponent : System.Attribute {
 		public System.Type m_Type0;
-		public System.Type m_Type1;
 
 		public RequireComponent(System.Type requiredComponent) {
 			m_Type0 = requiredComponent;
-		}
-
-		public RequireComponent(System.Type requiredComponent, System.Type requiredComponent2) {
-			m_Type0 = requiredComponent;
-			m_Type1 = requiredComponent2;
 		}
 	}
 

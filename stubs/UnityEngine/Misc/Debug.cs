@@ -7,11 +7,6 @@ namespace UnityEngine {
 			System.Console.Out.WriteLine(message);
 		}
 
-		/// Writes the message to standard output.
-		public static void LogWarning(object message) {
-			System.Console.Out.WriteLine(message);
-		}
-
 		/// Writes the message to standard error.
 		public static void LogError(object message) {
 			System.Console.Error.WriteLine(message);
@@ -26,20 +21,7 @@ namespace UnityEngine {
 		public static void DrawRay(Vector3 start, Vector3 dir) {
 		}
 
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) {
-		}
-
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) {
-		}
-
-		/// Draws nothing: there is no scene view.
-		public static void DrawLine(Vector3 start, Vector3 end) {
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) {
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) {
 		}
 	}
 }

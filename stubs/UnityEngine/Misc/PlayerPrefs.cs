@@ -2,7 +2,7 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	/// Saved ints, floats and strings by key; a key holds one value of one type.
+	/// Saved ints and floats by key; a key holds one value of one type.
 	public static class PlayerPrefs {
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
@@ -34,35 +34,13 @@ namespace UnityEngine {
 			return GetFloat(key, 0f);
 		}
 
-		public static void SetString(string key, string value) {
-			values[key] = value;
-		}
-
-		/// The string under key, or defaultValue when there is none (or it is not a string).
-		public static string GetString(string key, string defaultValue) {
-			object value;
-			return values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
-		}
-
-		public static string GetString(string key) {
-			return GetString(key, "");
-		}
-
 		public static bool HasKey(string key) {
 			return values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key) {
-			values.Remove(key);
 		}
 
 		/// Forgets every key: a fresh start.
 		public static void DeleteAll() {
 			values.Clear();
-		}
-
-		/// Nothing to write: the values live in memory.
-		public static void Save() {
 		}
 	}
 }

@@ -2,7 +2,6 @@
 namespace UnityEngine {
 	/// The screen in pixels.
 	public static class Screen {
-		public static int width { get { return Host.screenWidth; } }
 		public static int height { get { return Host.screenHeight; } }
 	}
 }

@@ -15,20 +15,12 @@ namespace UnityEngine
 		[SerializeField] private float m_Height = 2f;
 
 		private bool m_DetectCollisions = true;
-		private bool m_IsGrounded;
-
-		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public float radius { get { return m_Radius; } set { m_Radius = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
 
 		/// <summary>
 		/// While false, Rigidbodies and other controllers pass through this one and it takes part
 		/// in no collision messages; its own Move still stops at colliders.
 		/// </summary>
 		public bool detectCollisions { get { return m_DetectCollisions; } set { m_DetectCollisions = value; } }
-
-		/// <summary>Whether the last Move was blocked going down.</summary>
-		public bool isGrounded { get { return m_IsGrounded; } }
 
 		/// <summary>
 		/// Moves the object by motion, axis by axis (x, y, z), each axis stopping where a solid
@@ -65,32 +57,15 @@ namespace UnityEngine
 					if (hitColliders.Contains (blockers [i]))
 						continue;
 					hitColliders.Add (blockers [i]);
-					Vector3 normal = PhysicsBox.With (Vector3.zero, axis, distance > 0f ? -1f : 1f);
-					hits.Add (new ControllerColliderHit (this, blockers [i], ContactPoint (boxes [0], blockerBoxes [i], axis, distance), normal, motion.normalized));
+					hits.Add (new ControllerColliderHit (blockers [i]));
 				}
 			}
 			if (moved != Vector3.zero)
 				transform.position += moved;
-			m_IsGrounded = (flags & CollisionFlags.Below) != 0;
 
 			foreach (ControllerColliderHit hit in hits)
 				gameObject.SendMessageToBehaviours ("OnControllerColliderHit", hit);
 			return flags;
-		}
-
-		/// <summary>The middle of where box rests against other's face across axis.</summary>
-		private static Vector3 ContactPoint (PhysicsBox box, PhysicsBox other, int axis, float distance)
-		{
-			Vector3 point = Vector3.zero;
-			for (int k = 0; k < 3; k++) {
-				float value;
-				if (k == axis)
-					value = distance > 0f ? other.Min (k) : other.Max (k);
-				else
-					value = (System.Math.Max (box.Min (k), other.Min (k)) + System.Math.Min (box.Max (k), other.Max (k))) * 0.5f;
-				point = PhysicsBox.With (point, k, value);
-			}
-			return point;
 		}
 
 		internal override void GetLocalBox (out Vector3 center, out Vector3 size)

@@ -17,9 +17,6 @@ namespace UnityEngine
 			m_Body = other.attachedRigidbody;
 		}
 
-		public Collider collider { get { return m_Collider; } }
-		public Rigidbody rigidbody { get { return m_Body; } }
 		public GameObject gameObject { get { return m_Body != null ? m_Body.gameObject : m_Collider.gameObject; } }
-		public Transform transform { get { return m_Body != null ? m_Body.transform : m_Collider.transform; } }
 	}
 }

@@ -22,7 +22,5 @@ namespace UnityEngine
 		public float distance { get { return m_Distance; } }
 
 		public Collider collider { get { return m_Collider; } }
-		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 	}
 }

@@ -5,7 +5,6 @@ namespace UnityEngine.EventSystems
 	public class PointerEventData : BaseEventData
 	{
 		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
 
 		/// <summary>Unity's takes the EventSystem; there is none here.</summary>
 		public PointerEventData ()

@@ -23,7 +23,6 @@ namespace UnityEngine.Events
 		}
 
 		public void AddListener (UnityAction call) { calls.Add (call); }
-		public void RemoveListener (UnityAction call) { calls.Remove (call); }
 
 		/// <summary>Calls the listeners in the order they were added.</summary>
 		public void Invoke ()
