@@ -59,6 +59,8 @@ public class ControlsPanel : MonoBehaviour
         // half the screen height with multiplier 5 gives 2.5. Z is always 0.
         currentVector = multiplier * deltaVector2 / Screen.height;
         deltaVector2 = Vector2.zero;
+        if (moveTargetX != null) moveTargetX.rotation = Quaternion.AngleAxis(currentVector.x, Vector3.up) * moveTargetX.rotation;
+        if (moveTarget != null) moveTarget.Rotate(new Vector3(currentVector.y, 0, 0));
     }
 
 }

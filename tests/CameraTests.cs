@@ -57,11 +57,15 @@ public class CameraTests : SceneTest
 		Assert.Null(rig.parent);
 		Assert.True(rig.position == player + new Vector3(0, 4, -6));
 
+		look.moveTargetX = scene.player.transform;
+		look.moveTarget = Camera.main.transform;
 		look.PointerDown(Pointer(500, 500));
-		look.Drag(Pointer(1040, 500));
+		look.Drag(Pointer(1040, 716));
 		Host.Step();
 		Assert.True(look.active);
-		Assert.True(look.currentVector == new Vector3(-2.5f, 0, 0));
+		Assert.True(look.currentVector == new Vector3(-2.5f, -1, 0));
+		Assert.Equal(357.5f, scene.player.transform.eulerAngles.y, 3);
+		Assert.Equal(359f, look.moveTarget.eulerAngles.x, 3);
 
 		map.gameObject.SetActive(true);
 		Transform camera = map.mapCamera.transform;

@@ -184,9 +184,9 @@ public class UiTests : SceneTest, System.IDisposable
 			reward.dayImages[i].sprite = new Sprite();
 		}
 		reward.todayImage = Make.Image("Today", reward.transform);
-		reward.currentDay = 2;
+		PlayerPrefs.SetInt("firstDay", (int)(System.DateTime.Today.Ticks / System.TimeSpan.TicksPerDay) - 2);
 		Host.Step();
-		Assert.Same(reward.dayImages[0].sprite, reward.todayImage.sprite);
+		Assert.Same(reward.dayImages[2].sprite, reward.todayImage.sprite);
 		Assert.Empty(Host.exceptions);
 	}
 }

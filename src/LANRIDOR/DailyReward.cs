@@ -11,11 +11,13 @@ namespace LANRIDOR
         public int currentDay = 0;
 
         /// <summary>
-        /// Always resets to day zero, so the first image is the one shown.
+        /// Days since the first start (kept under "firstDay"), round the number of images.
         /// </summary>
         void GetCurrentDay()
         {
-            currentDay = 0;
+            int today = (int)(System.DateTime.Today.Ticks / System.TimeSpan.TicksPerDay);
+            if (!PlayerPrefs.HasKey("firstDay")) PlayerPrefs.SetInt("firstDay", today);
+            currentDay = (today - PlayerPrefs.GetInt("firstDay")) % dayImages.Length;
         }
 
         void Start()
