@@ -109,6 +109,7 @@ namespace Example
 				Make.Box(go, new Vector3(0.5f, 0.5f, 0.5f));
 				go.AddComponent<Food>().size = 1;
 			});
+			gameManager.GetComponent<CloudHelper>().foodPrefabs.Add(meatPrefab.GetComponent<Food>());
 			GameObject mark = Make.Prefab("MapMark", go => Make.Object("Icon", go.transform).AddComponent<MeshRenderer>().sharedMaterial = new Material());
 
 			GameObject container = Make.Object("GamePrefabs");
@@ -203,6 +204,7 @@ namespace Example
 			bot.side = WildSide;
 			bot.size = 1;
 			bot.mustLookOnTarget = true;
+			bot.cloud = true;
 		}
 
 		void BuildBots()

@@ -9,8 +9,11 @@ using UnityEngine;
 /// </summary>
 static class Program
 {
-	static void Main()
+	static void Main(string[] args)
 	{
+		// The first argument, if any, is the balance sheet id.
+		if (args.Length > 0)
+			GameManager.balanceSheetId = args[0];
 		Random.InitState(1);
 		GameScene scene = GameScene.Build();
 		Host.Step();

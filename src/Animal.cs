@@ -14,7 +14,7 @@ public class Animal : MonoBehaviour
 	public int side;
 	/// The food size of the animal's body; it can grab food up to this size.
 	public float size;
-	/// Read this animal's ability values from the balance sheet named as the animal.
+	/// Read this animal's ability values from the balance sheet named as the animal (a copy's "(Clone)" left out).
 	public bool cloud;
 
 	[HideInInspector]
@@ -83,7 +83,7 @@ public class Animal : MonoBehaviour
 
 		if (cloud && LANRIDOR.GameManager.balanceSheetId != null)
 		{
-			CloudAbilitiesData[] rows = LANRIDORCloud.ReadSheet<CloudAbilitiesData>(LANRIDOR.GameManager.balanceSheetId, name);
+			CloudAbilitiesData[] rows = LANRIDORCloud.ReadSheet<CloudAbilitiesData>(LANRIDOR.GameManager.balanceSheetId, name.Replace("(Clone)", ""));
 			if (rows != null)
 			{
 				foreach (CloudAbilitiesData row in rows)
@@ -93,6 +93,7 @@ public class Animal : MonoBehaviour
 						if (ability.GetType().Name == row.name)
 						{
 							ability.ApplyCloudData(row);
+							ability.UpdateLevel();
 						}
 					}
 				}

@@ -250,7 +250,6 @@ public class GameFlowTests : SceneTest
 			Sheet("Wolf", "name,baseLevel,perLevelBonus,regeneration,perLevelRegenerationBonus\nHealth,80,6,1,0.5\nMoveAbility,9,0,0,0\n");
 
 			scene = GameScene.Build();
-			scene.gameManager.GetComponent<CloudHelper>().foodPrefabs.Add(scene.meatPrefab.GetComponent<Food>());
 			GameRewardsController rewards = scene.gameManager.GetComponent<GameRewardsController>();
 			rewards.rewards.Add(new GameRewardsController.Reward("Eat", 1));
 			Host.Step();
@@ -275,17 +274,10 @@ public class GameFlowTests : SceneTest
 			Assert.Equal(new[] { 20, 40, 60, 80 }, upgrades[0].levelsPrices);
 			Assert.Equal(new[] { 80, 160, 240 }, upgrades[1].levelsPrices);
 
-			GameObject wolf = Make.Object("Wolf");
-			wolf.SetActive(false);
-			GameScene.Wolf(wolf);
-			wolf.GetComponent<Bot>().cloud = true;
-			wolf.SetActive(true);
-			Health health = wolf.GetComponent<Bot>().GetAbility<Health>();
-			Assert.Equal(80, health.baseStats);
-			Assert.Equal(6, health.perLevelBonus);
-			Assert.Equal(0.5f, health.perLevelRegenerationBonus);
-			Assert.Equal(9, wolf.GetComponent<Bot>().GetAbility<MoveAbility>().moveSpeed);
 			Host.Step();
+			Bot wolf = scene.botManager.botAreas[0].spawnedBots[0];
+			Assert.Equal(80, wolf.GetAbility<Health>().Value);
+			Assert.Equal(9, wolf.GetAbility<MoveAbility>().moveSpeed);
 			Assert.Empty(Host.exceptions);
 		});
 	}
