@@ -45,6 +45,7 @@ public class AbilitiesShop : ShopPanel {
 	public override void Initialize () {
 		if (!initialized) {
 			initialized = true;
+			instance = this;
 			upgradableAbilities = GetComponentsInChildren<UpgradableAbility> (true);
 
 			// With no balance sheet id, the inspector prices are kept.
@@ -194,6 +195,11 @@ public class AbilitiesShop : ShopPanel {
 				upgack.priceText.gameObject.SetActive (true);
 				upgack.priceText.text = upgack.levelsPrices [ability.level].ToString ();
 			}
+		}
+		foreach (BuyableAbility buyback in buyableAbilities) {
+			buyback.buyButton.SetActive (!buyback.bought);
+			buyback.priceText.gameObject.SetActive (!buyback.bought);
+			buyback.priceText.text = buyback.price.ToString ();
 		}
 	}
 }

@@ -16,9 +16,9 @@ public class GetAllysAbility : ActiveAbility {
 	public override void AbilityStart ()
 	{
 		base.AbilityStart ();
-		// Scene index 0 has no group, so setup and spawning are skipped there and the lists stay
-		// unset.
-		if (Application.loadedLevel == 0)
+		// An animal in the menu (scene index 0, a shop preview) has no group, so setup and spawning
+		// are skipped there and the lists stay unset.
+		if (inMenu)
 						return;
 		inTriggerAllies = new List<AllyAbility> ();
 		allies = new List<AllyAbility> ();

@@ -36,6 +36,7 @@ public class Mannequin : Animal {
 			// start as a new animal's would and never drive the player's buttons and bars.
 			ability.playerAbility = false;
 			ability.active = false;
+			ability.inMenu = true;
 			ability.AddDeactivator (this);
 		}
 	}

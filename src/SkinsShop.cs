@@ -141,6 +141,9 @@ public class SkinsShop : ShopPanel {
 		// This runs even when the purchase failed; selectedSkin then still holds the previous
 		// skin.
 		SavePlayerPrefs ();
+		// The abilities shop loads this skin's levels; it is null until initialized.
+		if (AbilitiesShop.Instance != null)
+			AbilitiesShop.Instance.OnOpen ();
         UpdateOtherItems(selectedSkin);
         foreach (SkinShopItem x in skinsItems) {
 			x.stateText.text = "Select";

@@ -72,6 +72,9 @@ public class PackTests : SceneTest
 		foreach (AllyAbility ally in group.allies)
 			Assert.True(ally.isAlly && Vector3.Distance(ally.animal.transform.position, scene.player.transform.position) < 3);
 		Assert.Equal(3, group.alliesCount);
+		scene.shop.gameObject.SetActive(true);
+		Host.Step();
+		Assert.Equal(2, Object.FindObjectsOfType<AllyAbility>().Length);
 		Assert.Empty(Host.exceptions);
 	}
 

@@ -138,8 +138,10 @@ public class ShopTests : SceneTest
 		Health stat = scene.player.GetAbility<Health>();
 		stat.perLevelBonus = 10;
 		Assert.Contains(AbilitiesShop.Instance, howl.ability.deactivators);
+		Assert.Equal("300", howl.priceText.text);
 		health.Upgrade();
 		howl.Buy();
+		Assert.False(howl.buyButton.activeSelf || howl.priceText.gameObject.activeSelf);
 		Assert.Equal(1, stat.level);
 		Assert.Equal(110, stat.maxValue);
 		Assert.Equal(1, health.bar.Fill);
@@ -157,6 +159,12 @@ public class ShopTests : SceneTest
 		scene.shop.SelectTab(1);
 		Assert.Equal(1, stat.level);
 		Assert.Empty(howl.ability.deactivators);
+
+		Host.Reset();
+		Build(Money);
+		Open(0);
+		Skins[1].Select();
+		Assert.Equal(0, scene.player.GetAbility<Health>().level);
 		Assert.Empty(Host.exceptions);
 	}
 
