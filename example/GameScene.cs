@@ -275,9 +275,7 @@ namespace Example
 			drink.trigger = reach;
 			Button("Drink", drink);
 			Button("Jump", Make.Ability<JumpAbility>(go));
-			// Nothing switches the howl on: its button stays on screen and usable, between cooldowns.
 			HowlAbility howl = Make.Ability<HowlAbility>(go);
-			howl.changeInteractableValue = howl.disableButtonOnDeactivate = false;
 			Button("Howl", howl, 60);
 			GrabAbility grab = Make.Ability<GrabAbility>(go);
 			grab.triggerCollider = reach;

@@ -87,6 +87,8 @@ public class AttackAbility: ActiveAbility
 
     public override void Act()
     {
+        if (!CheckEndurance())
+            return;
         base.Act();
         attackStartTimer = Time.time;
         animal.animator.SetTrigger("attack");
@@ -94,7 +96,7 @@ public class AttackAbility: ActiveAbility
         moveAbility.delay += animationDuration;
         
         if (endurance != null)
-            endurance.Change(-5);
+            endurance.Change(-enduranceCost);
     }
     
     void ActAttack()

@@ -25,6 +25,8 @@ public class PassiveAbility : Ability {
 	protected override void OnActivate()
 	{
 		base.OnActivate();
+		if (mainCoroutine != null)
+			StopCoroutine(mainCoroutine);
 		switch (type)
 		{
 			case RefreshType.Update:

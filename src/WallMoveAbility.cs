@@ -164,6 +164,7 @@ public class WallMoveAbility : MoveAbility
         // Keeps only yaw so the animal drops upright.
         animal.transform.eulerAngles = animal.transform.eulerAngles.Y();
         animal.rb.useGravity = true;
+        animal.rb.velocity = Vector3.zero;
 
         while (falling)
         {

@@ -106,6 +106,10 @@ public class MovementTests : SceneTest
 		Assert.Equal(1, go.transform.position.y, 2);
 		Assert.InRange(go.transform.position.z, 9, 12);
 		Assert.InRange(player.GetAbility<Endurance>().Value, 80, 90);
+		float z = go.transform.position.z;
+		Host.SetAxis("Vertical", 1);
+		Host.Run(1);
+		Assert.InRange(go.transform.position.z - z, 4.5f, 5.5f);
 		Assert.Empty(Host.exceptions);
 	}
 
@@ -141,13 +145,15 @@ public class MovementTests : SceneTest
 	{
 		PlayerPrefs.SetInt("money", 300);
 		GameScene scene = Play();
+		Endurance endurance = scene.player.GetAbility<Endurance>();
+		endurance.Value = 10;
+		Button howl = scene.buttons["Howl"];
+		Make.Press(howl);
+		Assert.Equal(10, endurance.Value);
 		scene.shop.gameObject.SetActive(true);
 		scene.shop.SelectTab(1);
 		scene.shop.GetComponentInChildren<BuyableAbility>().Buy();
 		scene.shop.gameObject.SetActive(false);
-		Endurance endurance = scene.player.GetAbility<Endurance>();
-		endurance.Value = 10;
-		Button howl = scene.buttons["Howl"];
 		Make.Press(howl);
 		Assert.Equal(100, endurance.Value);
 		Assert.Equal(3, scene.player.GetAbility<MoveAbility>().delay);
@@ -186,6 +192,10 @@ public class MovementTests : SceneTest
 		Press(fly.landButton);
 		Assert.False(fly.active || fly.controls.activeSelf || fly.landButton.activeSelf);
 		Assert.True(move.active && player.rb.useGravity && fly.flyButton.activeSelf);
+		Host.SetAxis("Vertical", 0);
+		Host.SetAxis("Horizontal", 1);
+		Host.Run(1);
+		Assert.InRange(go.transform.eulerAngles.y, 85, 95);
 		Assert.Empty(Host.exceptions);
 	}
 
@@ -219,6 +229,9 @@ public class MovementTests : SceneTest
 		Assert.False(swim.active || swim.controls.activeSelf || swim.diveButton.activeSelf);
 		Assert.True(move.active && jump.active && player.rb.useGravity);
 		Assert.Equal(1, move.speedMultiplyer, 3);
+		Host.SetAxis("Horizontal", 1);
+		Host.Run(1);
+		Assert.InRange(go.transform.eulerAngles.y, 85, 95);
 		Assert.Empty(Host.exceptions);
 	}
 
@@ -270,6 +283,7 @@ public class MovementTests : SceneTest
 		Assert.True(player.rb.useGravity);
 		Assert.False(climb.buttonFall.activeSelf);
 		Host.Run(3);
+		Assert.Equal(0.5f, go.transform.position.y, 1);
 		Assert.Empty(Host.exceptions);
 	}
 }

@@ -38,7 +38,14 @@ public class PlayerTests : SceneTest
 	{
 		GameScene scene = Play(true);
 		Animal a = Wolf(scene, new Vector3(1.2f, 0.5f, 0)), b = Wolf(scene, new Vector3(-1.2f, 0.5f, 0));
+		Endurance endurance = scene.player.GetAbility<Endurance>();
+		endurance.Value = 3;
 		Host.Step();
+		Make.Press(scene.buttons["Attack"]);
+		Host.Run(0.3f);
+		Assert.Equal(30, a.GetAbility<Health>().Value);
+		Assert.InRange(endurance.Value, 3, 4);
+		endurance.Value = 100;
 		Make.Press(scene.buttons["Attack"]);
 		Host.Run(0.3f);
 		Assert.Equal(20, a.GetAbility<Health>().Value);
@@ -160,7 +167,9 @@ public class PlayerTests : SceneTest
 		Host.Step();
 		a.GetAbility<Health>().Value = 5;
 		b.GetAbility<Health>().Value = 5;
+		scene.player.GetAbility<AttackAbility>().enduranceCost = 20;
 		Make.Press(scene.buttons["Attack"]);
+		Assert.Equal(80, scene.player.GetAbility<Endurance>().Value);
 		Host.Run(0.1f);
 		Assert.Equal(10, a.GetAbility<Health>().Value + b.GetAbility<Health>().Value);
 		Host.Run(0.2f);
