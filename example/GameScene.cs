@@ -283,6 +283,9 @@ namespace Example
 			grab.triggerCollider = reach;
 			grab.mouth = Make.Object("Mouth", go.transform, position + Vector3.forward).transform;
 			grab.buttonImage = Button("Grab", grab).GetComponent<Image>();
+			grab.grabSprite = new Sprite();
+			grab.releaseSprite = new Sprite();
+			grab.feedSprite = new Sprite();
 			GetAllysAbility allies = Make.Ability<GetAllysAbility>(go);
 			allies.triggerCollider = reach;
 			Button("GetAllys", allies);

@@ -11,7 +11,7 @@ public class Bot : Animal
     private MoveAbility moveAbility;
     private PathFindAbility pathFindAbility;
 
-    [HideInInspector] public BotManager.BotArea spawnArea;
+    [System.NonSerialized] public BotManager.BotArea spawnArea;
     [HideInInspector] public Transform spawnPoint;
 
     private Health health;

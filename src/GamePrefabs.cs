@@ -143,8 +143,8 @@ public class GamePrefabs : MonoBehaviour
         }
         public void CheckSpawned()
         {
-            // Only the entry at checkIndex is examined per call. After a removal the index goes
-            // negative, and the next call resets it to 0.
+            // One entry per call, each call the next one; past the end the index starts over at 0.
+            // After a removal the index stays, as the next entry has moved into it.
             if (checkIndex >= spawned.Count || checkIndex < 0)
             {
                 checkIndex = 0;
@@ -158,8 +158,8 @@ public class GamePrefabs : MonoBehaviour
                 if (keepCount) SpawnItem(usefulPoints.RandomItem());
                 usefulPoints.Add(spawned[checkIndex].point);
                 spawned.RemoveAt(checkIndex);
-                checkIndex--;
             }
+            else checkIndex++;
         }
 
         public class Spawned

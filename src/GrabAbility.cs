@@ -68,7 +68,7 @@ public class GrabAbility : ActiveAbility {
 			foodInMouth = null;
 			// After dropping, the first grabbable item in range becomes the new target.
 			foreach (var obj in triggerCollider.collidedObjects) {
-				if (CheckItem (obj)) {
+				if (obj != null && CheckItem (obj)) {
 					break;
 				}
 			}
@@ -126,7 +126,7 @@ public class GrabAbility : ActiveAbility {
 				}
 			}
 		}
-		return base.CheckItem (item);
+		return item.CompareTag ("food");
 	}
 
 	public override void UncheckItem (GameObject item)
@@ -153,7 +153,7 @@ public class GrabAbility : ActiveAbility {
 			}
 
 			foreach (var obj in triggerCollider.collidedObjects) {
-				if (CheckItem (obj)) {
+				if (obj != null && CheckItem (obj)) {
 					break;
 				}
 			}

@@ -31,9 +31,9 @@ public class SpawnAlliesAbility : ActiveAbility
     protected override void Update()
     {
         base.Update();
-        // Spawning is offered only while the charge is full and the pack count is within
+        // Spawning is offered only while the charge is full and the pack count is below
         // MaxAllies.
-        if (spawnStat.Value == spawnStat.maxValue && sizeOfPackAbility.spawned <= sizeOfPackAbility.MaxAllies)//cooldown is finished
+        if (spawnStat.Value == spawnStat.maxValue && sizeOfPackAbility.spawned < sizeOfPackAbility.MaxAllies)//cooldown is finished
         {
             AddActivator(this);
         }
@@ -56,7 +56,7 @@ public class SpawnAlliesAbility : ActiveAbility
     public override void AnimalOnTriggerStay(Collider col)
     {
         AlliesSpawner spawner = col.GetComponent<AlliesSpawner>();
-        if (spawner != null && spawner.parentAnimal == animal && sizeOfPackAbility.spawned <= sizeOfPackAbility.MaxAllies)
+        if (spawner != null && spawner.parentAnimal == animal && sizeOfPackAbility.spawned < sizeOfPackAbility.MaxAllies)
         {
             // Progress grows by 0.1 per second, so it takes about 10 seconds of standing on the
             // den to reach 1.

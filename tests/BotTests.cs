@@ -61,7 +61,6 @@ public class BotTests : SceneTest
 		GameScene scene = Play();
 		BotManager.BotArea area = scene.botManager.botAreas[0];
 		Bot deer = Spawn(scene.deerPrefab, new Vector3(-10, 0.5f, -10));
-		deer.spawnArea = area;
 		PathFindAbility path = deer.GetAbility<PathFindAbility>();
 		deer.GetAbility<Health>().ApplyDamage(5, false, false);
 		Host.Step();

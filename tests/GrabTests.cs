@@ -38,9 +38,13 @@ public class GrabTests : SceneTest
 		Assert.Same(grab.mouth, food.transform.parent);
 		Assert.True(food.GetComponent<Collider>().isTrigger);
 		Assert.False(attack.active || scene.buttons["Attack"].gameObject.activeSelf);
+		// Carried past another meat and away from it.
+		Object.Instantiate(scene.meatPrefab, food.transform.position + new Vector3(1, 0, 2), Quaternion.identity).tag = "food";
 		Walk(1, 1);
 		Assert.Equal(scene.player.transform.position.z + 1, food.transform.position.z, 3);
+		Assert.Same(grab.releaseSprite, grab.buttonImage.sprite);
 		Make.Press(button);
+		Assert.NotSame(grab.releaseSprite, grab.buttonImage.sprite);
 		Host.Step();
 		Assert.Null(grab.foodInMouth);
 		Assert.Null(food.transform.parent);
@@ -56,6 +60,11 @@ public class GrabTests : SceneTest
 	{
 		WalkToFood();
 		Assert.True(button.gameObject.activeSelf);
+		// A meat destroyed in reach stays in the reach's list.
+		GameObject meat = Object.Instantiate(scene.meatPrefab, scene.player.transform.position + Vector3.right, Quaternion.identity);
+		meat.tag = "food";
+		Host.Step();
+		Object.Destroy(meat);
 		Walk(-1, 0.5f);
 		Assert.False(button.gameObject.activeSelf);
 		scene.player.size = 0.5f;

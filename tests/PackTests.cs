@@ -137,7 +137,7 @@ public class PackTests : SceneTest
 		Assert.Equal(0, den.currentProgress);
 		den.parentAnimal = hatch.animal;
 		SizeOfPackAbility pack = hatch.GetAbility<SizeOfPackAbility>();
-		pack.spawned = pack.MaxAllies;
+		pack.spawned = pack.MaxAllies - 1;
 		Host.Run(1);
 		Assert.True(hatch.active && den.currentProgress > 0);
 		pack.spawned++;

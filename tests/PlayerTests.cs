@@ -58,7 +58,7 @@ public class PlayerTests : SceneTest
 	public void EatsFoodThatComesBack()
 	{
 		GameScene scene = Play();
-		Food meat = Object.FindObjectOfType<Food>();
+		Food meat = Object.FindObjectsOfType<Food>()[1];
 		Vector3 place = meat.transform.position;
 		scene.player.transform.position = place + new Vector3(0, 0.25f, -1.2f);
 		scene.player.GetAbility<Health>().Value = 50;
