@@ -32,8 +32,9 @@ public class Mannequin : Animal {
 			rb.constraints = RigidbodyConstraints.FreezeAll;
 		}
 		foreach (Ability ability in abilities) {
-			// The copy brings the player's running flags; they are cleared so the held abilities
-			// start as a new animal's would and never drive the player's buttons and bars.
+			// The copy brings the player's running flags; they are cleared, and the abilities are
+			// marked in the menu, so the held abilities start as a new animal's would, never drive
+			// the player's buttons and bars, and bring back no group.
 			ability.playerAbility = false;
 			ability.active = false;
 			ability.inMenu = true;

@@ -174,7 +174,7 @@ public class UiTests : SceneTest, System.IDisposable
 	}
 
 	[Fact]
-	public void DailyRewardShowsTheFirstDay()
+	public void DailyRewardShowsTheDaySinceTheFirstStart()
 	{
 		DailyReward reward = Make.Object("DailyReward").AddComponent<DailyReward>();
 		reward.dayImages = new Image[3];
