@@ -21,11 +21,11 @@ public class BossAbility : PassiveAbility
     public override void Act()
     {
         base.Act();
-        // The leash check only runs while the boss is not aggressive.
-        if (!agressiveAbility.activated)
+        // The leash check only runs while the boss is aggressive.
+        if (agressiveAbility.activated)
         {
             float distanceFromStart = Vector3.Distance(animal.transform.position, startPos.position);
-            // More than 20 units from the spawn point sends the boss back to it.
+            // More than 20 units from the spawn point sends the boss back to it and ends the chase.
             if (distanceFromStart > 20)
             {
                 pathFindAbility.target = startPos;

@@ -96,6 +96,9 @@ public class Bot : Animal
     protected override void OnDestroy()
     {
         base.OnDestroy();
+        // The marker's own material instance goes with it.
+        if (mapMark != null)
+            Destroy(mapMark.GetComponentInChildren<Renderer>().material);
 
         // BotManager may already be destroyed during scene teardown.
         if (BotManager.Instance != null)

@@ -87,6 +87,7 @@ public class ChildAbility : PassiveAbility
     public void GrowUp()
     {
         parent.RemoveDeactivator(this);
+        peacefulAbility.RemoveDeactivator(this);
         allyAbility.RemoveDeactivator(this);
         // The child ability switches itself off so it stops holding the child near home.
         AddDeactivator(this);

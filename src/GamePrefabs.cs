@@ -154,9 +154,13 @@ public class GamePrefabs : MonoBehaviour
             if (spawned[checkIndex].go == null)
             {
                 // The replacement is placed before the freed point rejoins the pool, so it lands
-                // on a different point.
-                if (keepCount) SpawnItem(usefulPoints.RandomItem());
-                usefulPoints.Add(spawned[checkIndex].point);
+                // on a different point; with no other point free it takes the freed one.
+                if (keepCount && usefulPoints.Count == 0) SpawnItem(spawned[checkIndex].point);
+                else
+                {
+                    if (keepCount) SpawnItem(usefulPoints.RandomItem());
+                    usefulPoints.Add(spawned[checkIndex].point);
+                }
                 spawned.RemoveAt(checkIndex);
             }
             else checkIndex++;

@@ -66,8 +66,8 @@ public class GetAllysAbility : ActiveAbility {
 	{
 		base.Act ();
 
-		// The group holds up to level*alliesPerLevel; at level 2 with 1 per level, a third ally is
-		// refused.
+		// The group holds up to level*alliesPerLevel + 1; at level 2 with 1 per level, a fourth ally
+		// is refused.
 		if (allies.Count >= level * alliesPerLevel + 1) {
 			Debug.Log ("Allies overflow");
 			GameManager.Instance.ShowInfo ("Upgrade your group ability in shop to get more animals!");
@@ -97,10 +97,12 @@ public class GetAllysAbility : ActiveAbility {
 				Mission.Progress (TaskType.FindFemale, 1);
 			} else {
 				// Recruiting a grown child also raises the saved child count, keeping the spawn
-				// subtraction right.
-				makeChildAbility.childsCount++;
-				PlayerPrefs.SetInt ("childsCount", makeChildAbility.childsCount);
-				makeChildAbility.RemoveGrownChild (ally.GetAbility<ChildAbility> ());
+				// subtraction right; an animal that can't have children keeps no count.
+				if (makeChildAbility != null) {
+					makeChildAbility.childsCount++;
+					PlayerPrefs.SetInt ("childsCount", makeChildAbility.childsCount);
+					makeChildAbility.RemoveGrownChild (ally.GetAbility<ChildAbility> ());
+				}
 				Mission.Progress (TaskType.GetChildToAGroup, 1);
 			}
 		

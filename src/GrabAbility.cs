@@ -120,8 +120,8 @@ public class GrabAbility : ActiveAbility {
 			Animal anim = item.GetComponent<Animal> ();
 			if (anim != null) {
 				var child = anim.GetAbility<ChildAbility> ();
-				// Only active child objects are counted as feedable.
-				if (child != null && child.gameObject.activeSelf) {
+				// Only active child objects are counted as feedable, each once.
+				if (child != null && child.gameObject.activeSelf && !childs.Contains (child)) {
 					childs.Add (child);
 				}
 			}

@@ -112,7 +112,8 @@ public class LongJumpAbility : PassiveAbility {
 		// On impact the body is levelled to face its horizontal forward.
 		animal.transform.LookAt (animal.transform.forward.XZ () + animal.transform.position);
 		animal.useGravity = true;
-		animal.cc.detectCollisions = true;
+		if (animal.cc != null)
+			animal.cc.detectCollisions = true;
 		AddDeactivator (this);
 	}
 

@@ -55,11 +55,10 @@ public class Mission : MonoBehaviour
                     currentTask = 1;
                     PlayerPrefs.SetInt("Mission_" + gameObject.name + "_progress", 1);
                 }
-                else
-                    while (currentTask >= tasks.Count)
-                    {
-                        Generate();
-                    }
+                while (currentTask >= tasks.Count)
+                {
+                    Generate();
+                }
             }
             tasks[currentTask].Activate();
         }

@@ -81,12 +81,12 @@ public class SpawnAlliesAbility : ActiveAbility
                         int except = Player.Instance.GetAbility<CustomizeAbillity>().selected;
                         int rand;
                         // Rolls again until the index differs from the player's selected model, so
-                        // allies never look like the player.
+                        // allies never look like the player; a single model is taken as it is.
                         do
                         {
                             rand = Random.Range(0, anim.animators.Length);
                         }
-                        while (rand == except);
+                        while (rand == except && anim.animators.Length > 1);
 
                         ally.GetAbility<CustomizeModelAbility>().SetCustom(rand);
 

@@ -102,7 +102,7 @@ public class WallMoveAbility : MoveAbility
 
         if (hit.collider != null)
             LerpRotate(hit);
-        else if (Physics.SphereCast(ray, 100f, out hit, 100f, raycastMask))
+        else if (Physics.SphereCast(ray, animalRadius, out hit, 100f, raycastMask))
             LerpRotate(hit);
     }
 

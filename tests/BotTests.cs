@@ -121,21 +121,20 @@ public class BotTests : SceneTest
 	}
 
 	[Fact]
-	public void ABossFarFromItsStartGoesBack()
+	public void AChasingBossTurnsBackFarFromItsStart()
 	{
-		GameScene scene = Play();
+		Play();
 		GameObject prefab = Make.Prefab("Bear", go => {
 			GameScene.Wolf(go);
 			Make.Ability<BossAbility>(go);
 		});
-		Bot boss = Spawn(prefab, new Vector3(60, 0.5f, 0));
+		Vector3 start = new Vector3(30, 0.5f, 0);
+		Bot boss = Spawn(prefab, start);
 		Assert.Equal(Color.red, boss.mapMark.GetComponentInChildren<Renderer>().sharedMaterial.color);
-		boss.transform.position = new Vector3(90, 0.5f, 0);
-		Host.Step();
-		Transform start = boss.GetAbility<PathFindAbility>().target;
-		Assert.Equal(new Vector3(60, 0.5f, 0), start.position);
-		Host.Run(14);
-		Assert.InRange(Distance(boss, start.position), 0, 1.6f);
+		// The player, 12 units away, is chased no farther than 20 units from the start.
+		boss.transform.position = new Vector3(12, 0.5f, 0);
+		Host.Run(6);
+		Assert.InRange(Distance(boss, start), 18, 21);
 		Assert.Empty(Host.exceptions);
 	}
 

@@ -132,6 +132,14 @@ public class GameFlowTests : SceneTest
 		missions.missionMode = false;
 		Assert.False(Mission.Progress(TaskType.KillBoss, 3));
 		Assert.Equal(0, mission.tasks[1].progress);
+		// A mission that starts with no task makes its own; this draw (below 0.2) starts it at the second.
+		Object.Destroy(missions.gameObject);
+		Host.Step();
+		Random.InitState(14);
+		missions = Missions(false);
+		Assert.Equal(1, missions.currentMission.currentTask);
+		Assert.Equal(2, missions.currentMission.tasks.Count);
+		Assert.Equal("KillBoss 0/3", missions.taskText.text);
 		Assert.Empty(Host.exceptions);
 	}
 

@@ -88,22 +88,25 @@ public class MovementTests : SceneTest
 		return swim;
 	}
 
-	[Fact]
-	public void LongJumpFliesAnArcAndLands()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void LongJumpFliesAnArcAndLands(bool controller)
 	{
-		GameObject go = Animal(true);
+		GameObject go = Animal(controller);
 		LongJumpAbility jump = LongJump(go, 10);
 		Player player = Play(go);
 		MoveAbility move = player.GetAbility<MoveAbility>();
+		float y = go.transform.position.y;
 		Make.Press(jump.jumpButton);
 		Host.Run(0.5f);
 		Assert.True(jump.active && player.animator.GetBool("fly"));
 		Assert.False(move.active || jump.jumpButton.gameObject.activeSelf);
-		Assert.True(go.transform.position.y > 3);
+		Assert.True(go.transform.position.y > y + 2);
 		Host.Run(1.5f);
 		Assert.False(jump.active || player.animator.GetBool("fly"));
 		Assert.True(move.active && jump.jumpButton.gameObject.activeSelf);
-		Assert.Equal(1, go.transform.position.y, 2);
+		Assert.Equal(y, go.transform.position.y, 2);
 		Assert.InRange(go.transform.position.z, 9, 12);
 		Assert.InRange(player.GetAbility<Endurance>().Value, 80, 90);
 		float z = go.transform.position.z;

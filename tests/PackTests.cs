@@ -59,6 +59,19 @@ public class PackTests : SceneTest
 		Assert.True(first.isAlly && second.isAlly);
 		Assert.False(stranger.isAlly);
 		Assert.Equal(2, PlayerPrefs.GetInt("alliesCount"));
+		// A grown child joins a group that can't have children as well.
+		Make.Set(group, "makeChildAbility", null);
+		ChildAbility cub = Object.Instantiate(scene.prefabs.childBot, new Vector3(30, 0.5f, 0), Quaternion.identity).GetComponent<Bot>().GetAbility<ChildAbility>();
+		cub.parent = scene.player.GetAbility<MakeChildAbility>();
+		cub.home = cub.transform;
+		Host.Step();
+		cub.GrowUp();
+		cub.animal.transform.position = new Vector3(1.2f, 0.5f, 0);
+		Host.Run(0.1f);
+		group.level = 2;
+		Make.Press(scene.buttons["GetAllys"]);
+		Assert.True(cub.GetAbility<AllyAbility>().isAlly);
+		Assert.Empty(Host.exceptions);
 	}
 
 	[Fact]
@@ -89,7 +102,12 @@ public class PackTests : SceneTest
 		hatch.disableAbilityItself = false;
 		hatch.buttonSprite = new Sprite();
 		hatch.spawnerPrefab = Make.Prefab("Den", den => { Make.Box(den, Vector3.one, true); den.AddComponent<AlliesSpawner>(); }).GetComponent<AlliesSpawner>();
-		hatch.allyPrefab = Make.Prefab("Pup", pup => { GameScene.Wolf(pup); Make.Ability<AllyAbility>(pup); }).GetComponent<Bot>();
+		hatch.allyPrefab = Make.Prefab("Pup", pup => {
+			GameScene.Wolf(pup);
+			Make.Ability<AllyAbility>(pup);
+			// One model only, the player's own index: the pup takes it.
+			Make.Ability<CustomizeModelAbility>(pup).animators = new[] { pup.GetComponentInChildren<Animator>(true) };
+		}).GetComponent<Bot>();
 		Make.Ability<SizeOfPackAbility>(go);
 		Make.Ability<AllyAttackAbility>(go).level = 1;
 		Make.Ability<AllyHealthAbility>(go).level = 2;
@@ -101,7 +119,7 @@ public class PackTests : SceneTest
 	[Fact]
 	public void StandingOnTheDenHatchesAnAlly()
 	{
-		Scene();
+		GameScene scene = Scene();
 		SpawnAlliesAbility hatch = Hatcher(new Vector3(10, 0.5f, 0));
 		Host.Run(2);
 		Assert.True(hatch.active);
@@ -117,6 +135,7 @@ public class PackTests : SceneTest
 		Assert.Equal(140, pup.GetAbility<Health>().maxValue);
 		Assert.Equal(12, pup.GetAbility<AttackAbility>().damage);
 		Assert.Equal(1, hatch.GetAbility<SizeOfPackAbility>().spawned);
+		Assert.Equal(scene.player.GetAbility<CustomizeAbillity>().selected, pup.GetAbility<CustomizeModelAbility>().selected);
 		Assert.Null(Object.FindObjectOfType<AlliesSpawner>());
 		Assert.Empty(Host.exceptions);
 	}
@@ -178,6 +197,7 @@ public class PackTests : SceneTest
 		Host.Run(0.2f);
 		Assert.True(mother == null);
 		Assert.Equal(Vector3.one * 0.75f, child.animal.transform.localScale);
+		Assert.True(child.GetAbility<PeacefulAbility>().active);
 		// The mother, gone now, still counts in the group.
 		scene.player.GetAbility<GetAllysAbility>().level = 1;
 		scene.player.transform.position = new Vector3(0, 0.5f, 10);
@@ -189,6 +209,14 @@ public class PackTests : SceneTest
 		Assert.Equal(1, PlayerPrefs.GetInt("childsCount"));
 		Host.Step();
 		Assert.False(scene.player.GetAbility<MakeChildAbility>().active);
+		// With no growing child near, a meat is dropped, not fed.
+		GameObject meat = Object.Instantiate(scene.meatPrefab, new Vector3(-1.2f, 0.25f, 0), Quaternion.identity);
+		meat.tag = "food";
+		Host.Run(0.1f);
+		Make.Press(scene.buttons["Grab"]);
+		Make.Press(scene.buttons["Grab"]);
+		Assert.Equal(0, scene.player.GetAbility<MakeChildAbility>().feeds);
+		Assert.True(meat.transform.position.y > -1);
 		Assert.Empty(Host.exceptions);
 	}
 

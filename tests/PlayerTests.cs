@@ -84,6 +84,16 @@ public class PlayerTests : SceneTest
 		Food[] food = Object.FindObjectsOfType<Food>();
 		Assert.Equal(2, food.Length);
 		Assert.DoesNotContain(food, f => f.transform.position == place);
+		// A group on all its points puts the replacement on the freed one.
+		GamePrefabs.GameItem full = new GamePrefabs.GameItem { name = "Full", tag = "food", items = new[] { scene.meatPrefab }, keepCount = true };
+		full.pointsContainer = Make.Object("FullPoints").transform;
+		Make.Object("FullPoint", full.pointsContainer, new Vector3(30, 0.25f, 30));
+		full.Spawn();
+		scene.prefabs.items.Add(full);
+		Object.Destroy(full.container.GetChild(0).gameObject);
+		Host.Run(0.1f);
+		Assert.Equal(1, full.container.childCount);
+		Assert.Equal(new Vector3(30, 0.25f, 30), full.container.GetChild(0).position);
 		Assert.Empty(Host.exceptions);
 	}
 
